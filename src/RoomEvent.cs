@@ -201,7 +201,7 @@ public class RoomEvent : MonoBehaviour {
         string aEventTriggerEventId = aEvent.TriggerEventID;
         string[] aEventTriggerEventIDs = new string[aEventTriggerEventCnt];
         // A "!" anywhere in the list inverts the whole check. Without it the listed events must be
-        // unlocked; with it they must all be locked.
+        // locked; with it they must all be unlocked.
         if (aEventTriggerEventId.Contains("!")) {
           aEventTriggerEventId = aEventTriggerEventId.Replace("!", string.Empty);
         }

@@ -204,9 +204,12 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 	{	
 		if (iSource.volume >= volume.SE)
 		{
+			// Update puts volume.SE back every frame, so the fade keeps its own level.
+			float aVolume = iSource.volume;
 			while (true) 
 			{
-				iSource.volume = iSource.volume-0.01f;
+				aVolume -= 0.01f;
+				iSource.volume = aVolume;
 				if (iSource.volume <= 0.00f) 
 				{
 					iSource.volume = volume.SE;

@@ -4,6 +4,11 @@ public abstract class XMLSingleton<T> : SingletonMonoBehaviour<T>, IXMLImport wh
 {
 	public TextAsset XML;
 
+	protected override void Initialize()
+	{
+		Import();
+	}
+
 	public bool Import()
 	{
 		// XML must be assigned. Fills this singleton's public List array.

@@ -1,0 +1,10 @@
+public class Item : IIdentifiable<string>
+{
+	public string StringID;
+	public string FileName;
+
+	public string getID()
+	{
+		return StringID;
+	}
+}

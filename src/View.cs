@@ -1,0 +1,10 @@
+public class View : IIdentifiable<string>
+{
+	public string StringID;
+	public string ImageName;
+
+	public string getID()
+	{
+		return StringID;
+	}
+}

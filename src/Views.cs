@@ -1,0 +1,7 @@
+public class Views : XMLTable<Views, View>
+{
+	public View GetView( string iID )
+	{
+		return Get( iID );
+	}
+}
