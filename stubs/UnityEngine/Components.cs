@@ -169,7 +169,7 @@ namespace UnityEngine
 					float aDistance = aBox != null && aBox.enabled ? aBox.distance(iRay, iMaxDistance) : -1f;
 					if (aDistance >= 0f && (oHit.collider == null || aDistance < oHit.distance))
 					{
-						oHit = new RaycastHit { collider = aBox, point = iRay.GetPoint(aDistance), distance = aDistance };
+						oHit = new RaycastHit { collider = aBox, distance = aDistance };
 					}
 				}
 			}

@@ -82,7 +82,6 @@ namespace UnityEngine
 		internal string mPrefab;
 
 		public Transform transform { get; private set; }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return mActive; } }
 		public bool activeInHierarchy { get { return mActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
