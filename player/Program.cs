@@ -77,7 +77,7 @@ public static class Player
 			List<string> aShown = new List<string>();
 			SpriteRenderer aSprite = aTransform.GetComponent<SpriteRenderer>();
 			if (aSprite != null && aSprite.enabled && aSprite.sprite != null) aShown.Add("sprite " + aSprite.sprite.name);
-			if (aSprite != null && aSprite.color.ToString() != Color.white.ToString()) aShown.Add("color " + aSprite.color);
+			if (aSprite != null && !aSprite.color.Equals(Color.white)) aShown.Add("color " + aSprite.color);
 			TextMesh aText = aTransform.GetComponent<TextMesh>();
 			if (aText != null && aText.text != string.Empty) aShown.Add("text \"" + aText.text.Replace("\n", " ") + "\"");
 			Collider aCollider = aTransform.GetComponent<Collider>();
