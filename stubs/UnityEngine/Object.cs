@@ -68,7 +68,8 @@ namespace UnityEngine
 			List<Object> aFound = new List<Object>();
 			foreach (GameObject aObject in Engine.sObjects)
 			{
-				if (aObject.activeInHierarchy && aObject.GetComponent(iType) != null) aFound.Add(aObject.GetComponent(iType));
+				Component aComponent = aObject.activeInHierarchy ? aObject.GetComponent(iType) : null;
+				if (aComponent != null) aFound.Add(aComponent);
 			}
 			return aFound.ToArray();
 		}
