@@ -89,7 +89,7 @@ public abstract class TapBehaviour : MonoBehaviour
 		// Walks from this object up to the root and stops at the first ButtonGroup.
 		for( Transform it=mTransform; it != null; it=it.parent )
 		{
-			mButtonGroup = (ButtonGroup)it.GetComponent<ButtonGroup>();
+			mButtonGroup = it.GetComponent<ButtonGroup>();
 			if( mButtonGroup != null )	break;
 		}
 	}
