@@ -31,9 +31,9 @@ public class RoomEventPoint : MonoBehaviour {
     }
     // The instance is named after the event id, because RoomEvent falls back to the object name
     // when its own id is empty.
-    GameObject aInstant = Instantiate(Resources.Load<GameObject>("Sc03Main/RoomEvents/_RoomEvent")) as GameObject;
-    aInstant.name = _eventId;
-    mEvent = aInstant.GetComponent<RoomEvent>();
+    GameObject aInstance = Instantiate(Resources.Load<GameObject>("Sc03Main/RoomEvents/_RoomEvent")) as GameObject;
+    aInstance.name = _eventId;
+    mEvent = aInstance.GetComponent<RoomEvent>();
     // The point is not destroyed here. RoomView destroys it after reading getEvent.
     yield return StartCoroutine(mEvent.initializeAsync(iSceneCtrl, transform, _imageId));
   }
@@ -42,9 +42,9 @@ public class RoomEventPoint : MonoBehaviour {
     if (_eventId == null || _eventId == string.Empty) {
       _eventId = gameObject.name;
     }
-    GameObject aInstant = Instantiate(Resources.Load<GameObject>("Sc03Main/RoomEvents/_RoomEvent")) as GameObject;
-    aInstant.name = _eventId;
-    RoomEvent aRoomEvent = aInstant.GetComponent<RoomEvent>();
+    GameObject aInstance = Instantiate(Resources.Load<GameObject>("Sc03Main/RoomEvents/_RoomEvent")) as GameObject;
+    aInstance.name = _eventId;
+    RoomEvent aRoomEvent = aInstance.GetComponent<RoomEvent>();
     aRoomEvent.initialize(iSceneCtrl, transform, _imageId);
     // The point destroys itself once the hotspot has taken over its transform and collider.
     Destroy(gameObject);

@@ -74,18 +74,18 @@ public class TextBox : BR_RectArea
 		{
 			foreach( string str in str_array )
 			{
-				mTextMesh.text += wrapLine_Worad( str );
+				mTextMesh.text += wrapLine_Word( str );
 				mTextMesh.text += "\n";
 			}
 		}
 	}
 	
-	private string wrapLine_Worad( string iText )
+	private string wrapLine_Word( string iText )
 	{
 		char[] text = iText.ToCharArray();
 		
 		float total_width = 0;
-		string rap_text = string.Empty;
+		string wrap_text = string.Empty;
 		
 		float width = getArea_Width();
 		
@@ -119,14 +119,14 @@ public class TextBox : BR_RectArea
 				if( total_width + one_word_total_width < width )
 				{
 					total_width += one_word_total_width;
-					rap_text += one_word_string;
+					wrap_text += one_word_string;
 				}
 				else
 				{
 					total_width = one_word_total_width;
 					// A word carries its leading space. When the word does not fit, that space
 					// becomes the line break.
-					rap_text += one_word_string.Replace( " ", "\n" );
+					wrap_text += one_word_string.Replace( " ", "\n" );
 				}
 				
 				one_word_string = string.Empty;
@@ -136,7 +136,7 @@ public class TextBox : BR_RectArea
 			one_word_string += c.ToString();
 			one_word_total_width += c_w;
 		}
-		return rap_text;
+		return wrap_text;
 	}
 	
 	private void resetSpaceSize()
@@ -170,7 +170,7 @@ public class TextBox : BR_RectArea
 		char[] text = iText.ToCharArray();
 		
 		float total_width = 0;
-		string rap_text = string.Empty;
+		string wrap_text = string.Empty;
 		
 		float width = getArea_Width();
 		
@@ -188,16 +188,16 @@ public class TextBox : BR_RectArea
 			{
 				// 横幅内に収まるので1文字足す
 				total_width += c_w;
-				rap_text += c;
+				wrap_text += c;
 			}
 			else
 			{
 				// 横幅に収まらないので折り返す
 				total_width = c_w;
-				rap_text = rap_text + "\n" + c;
+				wrap_text = wrap_text + "\n" + c;
 			}
 		}
-		return rap_text;
+		return wrap_text;
 	}
 
 	private void Awake()

@@ -8,7 +8,7 @@ public class TextWindow : MonoBehaviour {
   public GameObject _btnNo;
   public GameObject _downArrow;
   
-  private ItemView mItemvView;
+  private ItemView mItemView;
   public EventView mEventView;
   private Sc03Main mSceneCtrl;
   private Event mChoiceEvent;
@@ -24,12 +24,12 @@ public class TextWindow : MonoBehaviour {
   }
   
   public string openedItemId() {
-    if (mItemvView != null) return mItemvView._itemID;
+    if (mItemView != null) return mItemView._itemID;
     return string.Empty;
   }
 
   public void reload() {
-    if (mItemvView != null) mItemvView.reload();
+    if (mItemView != null) mItemView.reload();
     if (mEventView != null) mEventView.reload();
   }
   
@@ -51,8 +51,8 @@ public class TextWindow : MonoBehaviour {
     if (mEventView != null) {
       return;
     }
-    if ( mItemvView != null) {
-      Destroy(mItemvView.gameObject);
+    if ( mItemView != null) {
+      Destroy(mItemView.gameObject);
     }
     gameObject.SetActive(true);
     _text.text = iMessage;
@@ -60,8 +60,8 @@ public class TextWindow : MonoBehaviour {
     if (iItem != null && iItem.StringID != null && iItem.StringID != string.Empty) {
       GameObject aEventObj = Instantiate(Resources.Load<GameObject>("Sc03Main/ItemViews/" + iItem.StringID)) as GameObject;
       aEventObj.transform.position = _event.transform.position;
-      mItemvView = aEventObj.GetComponent<ItemView>();
-      mItemvView.initialize(mSceneCtrl, iItem);
+      mItemView = aEventObj.GetComponent<ItemView>();
+      mItemView.initialize(mSceneCtrl, iItem);
     }
   }
 
@@ -99,8 +99,8 @@ public class TextWindow : MonoBehaviour {
   public void close() {
     gameObject.SetActive(false);
     _downArrow.SetActive(false);
-    if (mItemvView != null) {
-      Destroy(mItemvView.gameObject);
+    if (mItemView != null) {
+      Destroy(mItemView.gameObject);
     }
     if (mEventView != null) {
       Destroy(mEventView.gameObject);

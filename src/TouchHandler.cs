@@ -9,18 +9,18 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler>
 	public Camera TargetCamera;
 	public float distance = 1024f;
 	
-	private Transform mTauchStart;
+	private Transform mTouchStart;
 	private TapBehaviour mTouched;
 
 	public Transform GetTouchStartObject()
 	{
-		return mTauchStart;
+		return mTouchStart;
 	}
 
 	protected override void Initialize()
 	{
 		DontDestroyOnLoad( gameObject );
-		mTauchStart = null;
+		mTouchStart = null;
 		mTouched = null;
 	}
 	
@@ -39,7 +39,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler>
 			RaycastHit hit = new RaycastHit ();
 			
 			// Cleared on every press, so a press on empty space cannot complete an earlier tap.
-			mTauchStart = null;
+			mTouchStart = null;
 			mTouched = null;
 			
 			if (Physics.Raycast (ray, out hit, distance)) 
@@ -52,7 +52,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler>
 					
 					mTouched = tb;
 				}
-				mTauchStart = hit.transform;
+				mTouchStart = hit.transform;
 			}
 		} 
 		
@@ -75,7 +75,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler>
 				TapBehaviour tb = go.GetComponent(typeof(TapBehaviour)) as TapBehaviour;
 				if(tb != null)
 				{
-					if(mTauchStart == go.transform)
+					if(mTouchStart == go.transform)
 					{
 						tb.Tapped( ref hit );
 					}
@@ -85,7 +85,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler>
 					}
 				}
 			}
-			mTauchStart = null;
+			mTouchStart = null;
 		}
 		
 		else if (Input.GetMouseButton (0)) 
