@@ -2,47 +2,47 @@ using UnityEngine;
 
 /// <summary>
 /// Parent of tap buttons. Child TapBehaviours forward events here, and each handler records the
-/// latest caller for GetColler.
+/// latest caller for GetCaller.
 /// </summary>
 public class ButtonGroup : MonoBehaviour 
 {
-	private TapBehaviour mColler;
+	private TapBehaviour mCaller;
 
-	public TapBehaviour GetColler()
+	public TapBehaviour GetCaller()
 	{
-		return mColler;
+		return mCaller;
 	}
 
 	/// <summary>
-	/// Called from TapBehaviour.TapDown. Overrides should call base so GetColler stays current.
+	/// Called from TapBehaviour.TapDown. Overrides should call base so GetCaller stays current.
 	/// </summary>
 	public virtual void OnButtonActionHandler( TapBehaviour iTapBehaviour) 
 	{
-		mColler = iTapBehaviour;	
+		mCaller = iTapBehaviour;	
 	}
 	public virtual void OnTappedExit( TapBehaviour iTapBehaviour )
 	{
-		mColler = iTapBehaviour;	
+		mCaller = iTapBehaviour;	
 	}
 
 	public virtual void TapDown( TapBehaviour iTapBehaviour )
 	{
-		mColler = iTapBehaviour;
+		mCaller = iTapBehaviour;
 	}
 
 	public virtual void Tapped( TapBehaviour iTapBehaviour )
 	{
-		mColler = iTapBehaviour;
+		mCaller = iTapBehaviour;
 	}
 
 	public virtual void TapPress( TapBehaviour iTapBehaviour )
 	{
-		mColler = iTapBehaviour;
+		mCaller = iTapBehaviour;
 	}
 
 	public virtual void TapUp( TapBehaviour iTapBehaviour )
 	{
-		mColler = iTapBehaviour;
+		mCaller = iTapBehaviour;
 	}
 
 	protected virtual void Awake()

@@ -47,7 +47,7 @@ public class PartsTests : GameTest
 		TapTypeBehaviour aBox = Active("ItemBox0").GetComponent<TapTypeBehaviour>();
 		aBox.reactionType = TapTypeBehaviour.ReactionType.DOWN;
 		Play("tap ItemBox0");
-		Assert.Same(aBox, aWindow.GetColler());
+		Assert.Same(aBox, aWindow.GetCaller());
 		Assert.Null(aWindow._selectItemBox);
 		aBox.reactionType = TapTypeBehaviour.ReactionType.TAP;
 		Play("tap ItemBox0");
